@@ -1,0 +1,1 @@
+<%@ Application Inherits="e_saathi.MvcApplication" Language="C#" %>

@@ -1,0 +1,37 @@
+using System.Configuration;
+using System.Data.SqlClient;
+using utils.entity;
+
+namespace utils
+{
+    public class saathidata
+    {
+        public SqlConnection connectDb()
+        {
+            SqlConnection sqlCon = new SqlConnection(ConfigurationManager.ConnectionStrings["saathi"].ConnectionString);
+            sqlCon.Open();
+            return sqlCon;
+        }
+
+        public SqlDataReader selectData(SqlConnection sqlCon, string table, bool ordered, string column)
+        {
+            string sql = "SELECT * FROM " + table;
+            if (ordered)
+            {
+                sql += " ORDER BY " + column + " DESC";
+            }
+            return new SqlCommand(sql, sqlCon).ExecuteReader();
+        }
+
+        public int insertPostData(SqlConnection sqlCon, UtilPost post)
+        {
+            SqlCommand cmd = new SqlCommand("INSERT INTO " + new entities().postTable + " (CATAGORY, GROUP_NAME, POST_DATE, POSTED_BY, POST_URL) VALUES (@catagory, @group, @postDate, @postedBy, @postUrl)", sqlCon);
+            cmd.Parameters.AddWithValue("@catagory", post.catagory);
+            cmd.Parameters.AddWithValue("@group", post.group);
+            cmd.Parameters.AddWithValue("@postDate", post.postDate);
+            cmd.Parameters.AddWithValue("@postedBy", post.postedBy);
+            cmd.Parameters.AddWithValue("@postUrl", post.postUrl);
+            return cmd.ExecuteNonQuery();
+        }
+    }
+}
