@@ -134,7 +134,7 @@ def execute(con, kind, d):
 
 
 def serve(s):
-    con = sqlite3.connect(db, detect_types=sqlite3.PARSE_DECLTYPES, isolation_level=None, check_same_thread=False)
+    con = sqlite3.connect(db, detect_types=sqlite3.PARSE_DECLTYPES, isolation_level=None)
     try:
         while True:
             kind, data = message(s)
