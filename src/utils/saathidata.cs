@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using utils.entity;
@@ -26,11 +27,11 @@ namespace utils
         public int insertPostData(SqlConnection sqlCon, UtilPost post)
         {
             SqlCommand cmd = new SqlCommand("INSERT INTO " + new entities().postTable + " (CATAGORY, GROUP_NAME, POST_DATE, POSTED_BY, POST_URL) VALUES (@catagory, @group, @postDate, @postedBy, @postUrl)", sqlCon);
-            cmd.Parameters.AddWithValue("@catagory", post.catagory);
-            cmd.Parameters.AddWithValue("@group", post.group);
+            cmd.Parameters.AddWithValue("@catagory", (object)post.catagory ?? DBNull.Value);
+            cmd.Parameters.AddWithValue("@group", (object)post.group ?? DBNull.Value);
             cmd.Parameters.AddWithValue("@postDate", post.postDate);
-            cmd.Parameters.AddWithValue("@postedBy", post.postedBy);
-            cmd.Parameters.AddWithValue("@postUrl", post.postUrl);
+            cmd.Parameters.AddWithValue("@postedBy", (object)post.postedBy ?? DBNull.Value);
+            cmd.Parameters.AddWithValue("@postUrl", (object)post.postUrl ?? DBNull.Value);
             return cmd.ExecuteNonQuery();
         }
     }

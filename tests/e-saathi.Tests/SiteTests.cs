@@ -55,6 +55,8 @@ namespace e_saathi.Tests
             string list = await client.GetStringAsync("api/post");
             int created = list.IndexOf("{\"postDate\":\"2026-12-01T10:00:00\",\"postedBy\":\"asha\",\"postUrl\":\"http://example.org/1\",\"catagory\":\"news\",\"group\":\"g1\"");
             Assert.InRange(created, 0, list.IndexOf("\"catagory\":\"old\""));
+            await client.PostAsync("api/post", new StringContent(body.Replace("\"catagory\":\"news\",", ""), Encoding.UTF8, "application/json"));
+            Assert.Contains("\"postUrl\":\"http://example.org/1\",\"group\":\"g1\"", await client.GetStringAsync("api/post"));
         }
     }
 }

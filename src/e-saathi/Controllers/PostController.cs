@@ -48,11 +48,11 @@ namespace e_saathi.Controllers
                 {
                     Post retUser = new Post();
                     retUser.Id = (int)rdr["ID"];
-                    retUser.catagory = (string)rdr["CATAGORY"];
-                    retUser.group = (string)rdr["GROUP_NAME"];
+                    retUser.catagory = rdr["CATAGORY"] as string;
+                    retUser.group = rdr["GROUP_NAME"] as string;
                     retUser.postDate = (DateTime)rdr["POST_DATE"];
-                    retUser.postedBy = (string)rdr["POSTED_BY"];
-                    retUser.postUrl = (string)rdr["POST_URL"];
+                    retUser.postedBy = rdr["POSTED_BY"] as string;
+                    retUser.postUrl = rdr["POST_URL"] as string;
                     retUser.createdDate = rdr["CREATED_DATE"].ToString();
                     result.Add(retUser);
                 }
