@@ -14,7 +14,6 @@ namespace e_saathi.Controllers
         public int Post(Post model)
         {
             saathidata data = new saathidata();
-            List<Post> result = new List<Post>();
             
             SqlConnection sqlCon = data.connectDb();
             int status;
