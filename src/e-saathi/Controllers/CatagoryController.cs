@@ -23,10 +23,10 @@ namespace e_saathi.Controllers
             {
                 while (rdr.Read())
                 {
-                    Catagory retUser = new Catagory();
-                    retUser.Id = (int)rdr["ID"];
-                    retUser.catagory = (string)rdr["CATAGORY_NAME"];
-                    result.Add(retUser);
+                    Catagory retCatagory = new Catagory();
+                    retCatagory.Id = (int)rdr["ID"];
+                    retCatagory.catagory = (string)rdr["CATAGORY_NAME"];
+                    result.Add(retCatagory);
                 }
             }
             else

@@ -45,15 +45,15 @@ namespace e_saathi.Controllers
             {
                 while (rdr.Read())
                 {
-                    Post retUser = new Post();
-                    retUser.Id = (int)rdr["ID"];
-                    retUser.catagory = rdr["CATAGORY"] as string;
-                    retUser.group = rdr["GROUP_NAME"] as string;
-                    retUser.postDate = (DateTime)rdr["POST_DATE"];
-                    retUser.postedBy = rdr["POSTED_BY"] as string;
-                    retUser.postUrl = rdr["POST_URL"] as string;
-                    retUser.createdDate = rdr["CREATED_DATE"].ToString();
-                    result.Add(retUser);
+                    Post retPost = new Post();
+                    retPost.Id = (int)rdr["ID"];
+                    retPost.catagory = rdr["CATAGORY"] as string;
+                    retPost.group = rdr["GROUP_NAME"] as string;
+                    retPost.postDate = (DateTime)rdr["POST_DATE"];
+                    retPost.postedBy = rdr["POSTED_BY"] as string;
+                    retPost.postUrl = rdr["POST_URL"] as string;
+                    retPost.createdDate = rdr["CREATED_DATE"].ToString();
+                    result.Add(retPost);
                 }
             }
             else
